@@ -8,6 +8,7 @@ namespace NinjaLogOut.UserControls.Clock
     public partial class Clock : UserControl
     {
         private readonly BackgroundWorker _backGroundWorker;
+        private bool _running;
         public Clock()
         {
             InitializeComponent();            
@@ -15,11 +16,14 @@ namespace NinjaLogOut.UserControls.Clock
             _backGroundWorker = new BackgroundWorker {WorkerSupportsCancellation = true, WorkerReportsProgress = true};
             _backGroundWorker.DoWork += DoWork;
             _backGroundWorker.ProgressChanged += ProgressChanged;
+            _backGroundWorker.RunWorkerCompleted += RunWorkerCompleted;
         }
 
         public void Start()
         {
-            // Starting a worker that is already running throws, so a repeated Start is ignored.
+            _running = true;
+            // Starting a worker that is already running throws, so a repeated Start is ignored;
+            // a Start while a stopped worker finishes its last second is taken up in RunWorkerCompleted.
             if (!(_backGroundWorker.IsBusy))
             {
                 _backGroundWorker.RunWorkerAsync();
@@ -28,6 +32,7 @@ namespace NinjaLogOut.UserControls.Clock
 
         public void Stop()
         {
+            _running = false;
             _backGroundWorker.CancelAsync();
         }
 
@@ -58,6 +63,17 @@ namespace NinjaLogOut.UserControls.Clock
             string seconds = (currentDate.Second < 10 ? "0" : string.Empty) + currentDate.Second;
 
             txtTimerText.Text = string.Format("{0}:{1}:{2} {3}", hoursString, minutes, seconds, am);
+        }
+
+        /// <summary>
+        /// Runs on the thread that called Start, as ProgressChanged does.
+        /// </summary>
+        private void RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (_running)
+            {
+                _backGroundWorker.RunWorkerAsync();
+            }
         }
 
         /// <summary>
