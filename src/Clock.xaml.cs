@@ -24,7 +24,7 @@ namespace NinjaLogOut.UserControls.Clock
             _running = true;
             // Starting a worker that is already running throws, so a repeated Start is ignored;
             // a Start while a stopped worker finishes its last second is taken up in RunWorkerCompleted.
-            if (!(_backGroundWorker.IsBusy))
+            if (!_backGroundWorker.IsBusy)
             {
                 _backGroundWorker.RunWorkerAsync();
             }
