@@ -44,12 +44,12 @@ namespace NinjaLogOut.UserControls.Clock
         {
             DateTime currentDate = DateTime.Now;
             int hours = currentDate.Hour;
-            string am = "am";
+            string amPm = "am";
             // Examples: 0 gives 12 am, 12 gives 12 pm, 13 gives 01 pm.
             if (hours >= 12)
             {
                 hours = currentDate.Hour > 12 ? currentDate.Hour - 12 : 12;
-                am = "pm";
+                amPm = "pm";
             }
             if (hours == 0)
             {
@@ -62,7 +62,7 @@ namespace NinjaLogOut.UserControls.Clock
 
             string seconds = (currentDate.Second < 10 ? "0" : string.Empty) + currentDate.Second;
 
-            txtTimerText.Text = string.Format("{0}:{1}:{2} {3}", hoursString, minutes, seconds, am);
+            txtTimerText.Text = string.Format("{0}:{1}:{2} {3}", hoursString, minutes, seconds, amPm);
         }
 
         /// <summary>
